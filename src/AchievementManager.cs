@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using CyteNo.Identity;
+using PlayerPrefs = UnityEngine.PlayerPrefs;
 
 public class AchievementManager : MonoBehaviour {
 

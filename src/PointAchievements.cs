@@ -1,5 +1,6 @@
 using UnityEngine;
 using CyteNo.Identity;
+using PlayerPrefs = UnityEngine.PlayerPrefs;
 
 public class PointAchievements : MonoBehaviour {
 

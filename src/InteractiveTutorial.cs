@@ -77,6 +77,20 @@ public class InteractiveTutorial : MonoBehaviour {
 	}
 
 
+	// Shows the tutorial that froze the game as a button; clicking it dismisses the tutorial and
+	// lets time speed back up, so the next tutorial can come.
+	void OnGUI () {
+		foreach (Tutorial tut in tutorials) {
+			if (tut.Showing && GUI.Button (new Rect (Screen.width * 0.25f, Screen.height * 0.35f, Screen.width * 0.5f, Screen.height * 0.3f), tut.Description, style)) {
+				tut.Showing = false;
+				tut.Finished = true;
+				Cursor.lockState = CursorLockMode.Locked;
+				SpeedUpTime ();
+			}
+		}
+	}
+
+
 	void StartSerialSpawning() {
 		foreach(Tutorial tut in tutorials) {
 			_gameManager.PreventSpawningFor (tut.Name);

@@ -117,8 +117,9 @@ public class LeaderboardController : MonoBehaviour {
 		leaderboardService.SubmitScore (score, delegate(int rank)
 		                                {
 			callback (rank);
-			// After submitting, the board opens on the page holding the new rank.
-			ShowScoreList (score.Leaderboard, rank);
+			// After submitting, the board opens on the page holding the new rank; ranks start at
+			// 1 and ShowScoreList counts from 0.
+			ShowScoreList (score.Leaderboard, rank - 1);
 		});
 	}
 }

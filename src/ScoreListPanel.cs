@@ -41,7 +41,7 @@ public class ScoreListPanel : MonoBehaviour {
 		SetPageButtonState (leaderboardController.page, leaderboardController.nextPage);
 	}
 
-	private string GetLevelDisplayName (string levelName) {
+	public static string GetLevelDisplayName (string levelName) {
 		string displayName = string.Empty;
 		switch (levelName) {
 		case "level1":

@@ -469,6 +469,15 @@ namespace UnityEngine
         static object MapValue(object value, Dictionary<Object, Object> map)
         {
             if (value is Object o) return map.TryGetValue(o, out var m) ? m : o;
+            if (value is Events.UnityEvent e)
+            {
+                // Listeners on objects inside the cloned hierarchy are bound to their copies.
+                var copy = new Events.UnityEvent();
+                foreach (var l in e.listeners)
+                    copy.AddListener(l.Target is Object t && map.TryGetValue(t, out var mapped)
+                        ? (Events.UnityAction)Delegate.CreateDelegate(typeof(Events.UnityAction), mapped, l.Method) : l);
+                return copy;
+            }
             if (value is Array array)
             {
                 var copy = Array.CreateInstance(array.GetType().GetElementType(), array.Length);

@@ -11,7 +11,7 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
+        internal readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
         public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
     }
@@ -50,7 +50,7 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
-        [NonSerialized] public UnityEvent onClick = new UnityEvent();
+        public UnityEvent onClick = new UnityEvent();
     }
 
     public class InputField : Behaviour

@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The game-over screen: shows the run handed over in PlayerPrefs ("Score", "Time", "LevelName"),
+/// submits a played run to its level's leaderboard and shows the rank it got; in leaderboard mode
+/// it shows the board from its first page.
+/// </summary>
+public class GameOverManager : MonoBehaviour
+{
+	public Text scoreText;
+	public Text timeText;
+	public Text rankText;
+
+	void Start ()
+	{
+		LeaderboardController leaderboardController = GetComponent<LeaderboardController> ();
+		scoreText.text = "Score: " + PlayerPrefs.GetInt ("Score");
+		timeText.text = "Time: " + PlayerPrefs.GetFloat ("Time").ToString ("F2");
+		string leaderboardName = ScoreListPanel.GetLevelDisplayName (PlayerPrefs.GetString ("LevelName"));
+
+		// With no signed-in player the server was not reachable at start.
+		if (CyteNo.Identity.ApiPlayerRepository.Current == null) {
+			leaderboardController.ErrorMessage.SetActive (true);
+		} else if (PlayerPrefs.GetString ("LevelSelectionType") == "game") {
+			leaderboardController.SubmitScore (leaderboardName, PlayerPrefs.GetInt ("Score"), delegate (int rank) {
+				rankText.text = "Rank: " + rank;
+			});
+		} else {
+			leaderboardController.ShowScoreList (leaderboardName, 0);
+		}
+	}
+}

@@ -142,7 +142,9 @@ public static class Scenes
         foreach (var level in Levels) foreach (var difficulty in new[] { "Normal", "Hard", "Insane" }) names.Add(level + "-" + difficulty);
         names.Insert(6, "win");
         Add<MusicManager>(music, m => m.tracks = names.Select(n => new MusicManager.NamedTrack { name = n, track = new AudioClip(n) }).ToArray());
-        Add<AudioSource>(Obj("Sound Effects Audio Source"));
+        var effects = Obj("Sound Effects Audio Source");
+        Add<AudioSource>(effects);
+        Add<FeedbackSoundEffect>(effects);
     }
 
     static SoundManager SoundsOn(GameObject go)
@@ -225,6 +227,10 @@ public static class Scenes
         form.displayNameInput = Add<InputField>(Obj("Display Name Input", options.gameObject));
         Button("Random Name Button", "Random", options.gameObject, form.RandomName);
         Button("Save Name Button", "Save", options.gameObject, form.SaveName);
+
+        var volume = Obj("Volume Buttons", canvas);
+        Add<AudioSource>(volume);
+        Add<DisplayVolumeButtons>(volume, v => { v.mute = new Texture2D(); v.full = new Texture2D(); });
 
         var flash = Obj("Flash Panel", canvas);
         var panel = Add<FlashPanel>(flash, p => p.background = Add<Image>(flash, i => i.enabled = false));

@@ -111,8 +111,11 @@ namespace UnityEngine
             for (int i = 0, n = (int)Math.Round(seconds / 0.02f); i < n; i++) Frame();
         }
 
-        /// <summary>One frame of 0.02 s of real time.</summary>
-        public static void Frame()
+        /// <summary>
+        /// One frame of 0.02 s of real time. The host's input (a click, typed text) is handled
+        /// after the frame's Start calls, as Unity's event system does in its update.
+        /// </summary>
+        public static void Frame(Action input = null)
         {
             const float dt = 0.02f;
             if (SynchronizationContext.Current != context) SynchronizationContext.SetSynchronizationContext(context);
@@ -131,6 +134,7 @@ namespace UnityEngine
                     mb.started = true;
                     Call(mb, "Start");
                 }
+            input?.Invoke();
 
             float scaled = dt * Time.timeScale;
             Time._time += scaled;

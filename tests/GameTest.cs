@@ -34,6 +34,7 @@ public abstract class GameTest : IDisposable
         // Set at every start of the game, before any protected record is read or written.
         new PlayerService().SetupCheatDetection(Scenes.CryptoKey);
         Identity.Connected = false;
+        Identity.GameApiKey = Identity.GameApiSecret = "";
         Identity.ApiUrl = "http://127.0.0.1:" + FreePort();
     }
 

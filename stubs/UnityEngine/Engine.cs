@@ -21,7 +21,14 @@ namespace UnityEngine
             readonly ConcurrentQueue<Action> queue = new ConcurrentQueue<Action>();
             public override void Post(SendOrPostCallback d, object state) { queue.Enqueue(() => d(state)); }
             public override void Send(SendOrPostCallback d, object state) { d(state); }
-            public void Run() { while (queue.TryDequeue(out var work)) work(); }
+            public void Run()
+            {
+                while (queue.TryDequeue(out var work))
+                {
+                    try { work(); }
+                    catch (Exception e) { LogException(e); }
+                }
+            }
         }
 
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase);
@@ -31,7 +38,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
-        static readonly FrameContext context = new FrameContext();
+        static FrameContext context = new FrameContext();
         static HashSet<(Collider2D, Collider2D)> overlaps = new HashSet<(Collider2D, Collider2D)>();
         static readonly List<string> report = new List<string>();
         static readonly HashSet<string> pressedKeys = new HashSet<string>();
@@ -102,6 +109,7 @@ namespace UnityEngine
             Input.axes.Clear(); Input.keysDown.Clear(); Input.keysUp.Clear(); Input.touches = new Touch[0];
             Input._acceleration = Vector3.zero;
             pendingScene = null; pendingOperation = null; fixedTime = 0;
+            context = new FrameContext();
             Time._time = 0; Time._deltaTime = 0; Time._timeScale = 1;
             Application._loadedLevelName = "";
         }
@@ -128,12 +136,7 @@ namespace UnityEngine
             context.Run();
 
             if (pendingScene != null) LoadPending();
-            foreach (var mb in Live())
-                if (mb.awoken && !mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed)
-                {
-                    mb.started = true;
-                    Call(mb, "Start");
-                }
+            StartPending();
             input?.Invoke();
 
             float scaled = dt * Time.timeScale;
@@ -143,7 +146,10 @@ namespace UnityEngine
             {
                 fixedTime -= 0.02;
                 Time._deltaTime = 0.02f;
+                StartPending();
                 foreach (var mb in Live()) if (Running(mb)) Call(mb, "FixedUpdate");
+                // Objects made during the step are started before they get trigger messages.
+                StartPending();
                 CheckTriggers();
             }
             Time._deltaTime = scaled;
@@ -191,6 +197,16 @@ namespace UnityEngine
 
         // ---- engine side ----
 
+        static void StartPending()
+        {
+            foreach (var mb in Live())
+                if (mb.awoken && !mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed)
+                {
+                    mb.started = true;
+                    Call(mb, "Start");
+                }
+        }
+
         internal static void Register(GameObject go) { objects.Add(go); }
 
         static IEnumerable<Transform> Tree(Transform t)
@@ -224,9 +240,16 @@ namespace UnityEngine
             var m = FindMethod(mb.GetType(), name);
             if (m == null) return false;
             var ps = m.GetParameters();
+            // As in Unity, an exception in a script is logged and the game goes on.
             try { m.Invoke(mb, ps.Length == 0 ? null : args); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            catch (TargetInvocationException e) { LogException(e.InnerException); }
             return true;
+        }
+
+        static void LogException(Exception e)
+        {
+            Debug.LogError(e);
+            Report("error " + e.GetType().Name + ": " + e.Message);
         }
 
         internal static void ComponentAdded(Component c)
@@ -464,7 +487,7 @@ namespace UnityEngine
             for (var t = from.GetType(); t != typeof(Component) && t != null; t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized) continue;
+                    if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     f.SetValue(to, MapValue(f.GetValue(from), map));
                 }

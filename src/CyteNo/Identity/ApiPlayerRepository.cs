@@ -67,9 +67,10 @@ namespace CyteNo.Identity
             return found;
         }
 
+        // The same id Routes.Login and Routes.SavePlayerDisplayName use.
         private static string DeviceId()
         {
-            return UnityEngine.PlayerPrefs.GetString("PlayerUUID", UnityEngine.SystemInfo.deviceUniqueIdentifier);
+            return PlayerPrefs.GetString("PlayerUUID", UnityEngine.SystemInfo.deviceUniqueIdentifier);
         }
     }
 }

@@ -101,6 +101,8 @@ public class RuleTests : GameTest
         Assert.Equal(2500, termite.TotalPoints);
         Assert.True(enemy == null);
         Assert.True(game.EnemiesBeingBlownUp);
+        var camera = GameObject.Find("Camera").transform;
+        Assert.Contains(Enumerable.Range(0, 3).Select(i => { Engine.Frame(); return camera.position.x; }), x => x != 0);
         DropOnTermite(game.GetComponent<CreatePoison>().poisonPrefab);
         Run(0.04f);
         Assert.Equal(2000, termite.TotalPoints);
@@ -108,6 +110,13 @@ public class RuleTests : GameTest
         DropOnTermite(game.GetComponent<CreateWoodBlocks>().woodBlockPrefab);
         Run(0.04f);
         Assert.Equal(1900, termite.TotalPoints);
+        Run(5);
+        termite.TotalPoints = 9950;
+        DropOnTermite(game.GetComponent<CreateSawDust>().sawDustPrefab);
+        Run(0.04f);
+        Assert.Equal(10000, termite.TotalPoints);
+        Assert.Equal(new Color(182f / 255, 182f / 255, 182f / 255).ToString(), GameObject.Find("White Cape").GetComponent<SpriteRenderer>().color.ToString());
+        Assert.Equal(0f, GameObject.Find("Cape Progress Bar").GetComponent<Slider>().value);
 
         game = Play("level1");
         termite = GameObject.Find("Termite1").GetComponent<Termite>();

@@ -15,14 +15,17 @@ public class GameOverManager : MonoBehaviour
 	void Start ()
 	{
 		LeaderboardController leaderboardController = GetComponent<LeaderboardController> ();
-		scoreText.text = "Score: " + PlayerPrefs.GetInt ("Score");
-		timeText.text = "Time: " + PlayerPrefs.GetFloat ("Time").ToString ("F2");
 		string leaderboardName = ScoreListPanel.GetLevelDisplayName (PlayerPrefs.GetString ("LevelName"));
+		bool playedRun = PlayerPrefs.GetString ("LevelSelectionType") == "game";
+		if (playedRun) {
+			scoreText.text = "Score: " + PlayerPrefs.GetInt ("Score");
+			timeText.text = "Time: " + PlayerPrefs.GetFloat ("Time").ToString ("F2");
+		}
 
 		// With no signed-in player the server was not reachable at start.
 		if (CyteNo.Identity.ApiPlayerRepository.Current == null) {
 			leaderboardController.ErrorMessage.SetActive (true);
-		} else if (PlayerPrefs.GetString ("LevelSelectionType") == "game") {
+		} else if (playedRun) {
 			leaderboardController.SubmitScore (leaderboardName, PlayerPrefs.GetInt ("Score"), delegate (int rank) {
 				rankText.text = "Rank: " + rank;
 			});

@@ -262,15 +262,15 @@ public class JobTests : GameTest
     {
         PlayerPrefs.SetInt("Score", 1234);
         PlayerPrefs.SetString("LevelName", "level1");
+        PlayerPrefs.SetString("LevelSelectionType", "game");
         Load("gameOver");
         Assert.True(Active("ErrorMessage"));
+        Assert.Equal("Score: 1234", TextOf("Score Text"));
 
         StartServer();
         var player = SignIn();
         PlayerPrefs.SetString("Difficulty", "Normal");
-        PlayerPrefs.SetString("LevelSelectionType", "game");
         Load("gameOver");
-        Assert.Equal("Score: 1234", TextOf("Score Text"));
         RunUntil(() => Active("ScorePanel(Clone)"));
         Assert.Equal("Rank: 1", TextOf("Rank Text"));
         var row = GameObject.Find("ScorePanel(Clone)");
@@ -294,6 +294,7 @@ public class JobTests : GameTest
         RunUntil(() => Active("ScorePanel(Clone)"));
         Assert.Equal("900", TextOf("ScorePanel(Clone)/Value"));
         Assert.Equal("", TextOf("Rank Text"));
+        Assert.Equal("", TextOf("Score Text"));
         Assert.False(Active("Previous Page Button"));
         Assert.False(Active("Next Page Button"));
     }

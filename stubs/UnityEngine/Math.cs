@@ -125,8 +125,10 @@ namespace UnityEngine
         static System.Random rng = new System.Random();
         public static void InitState(int seed) { rng = new System.Random(seed); }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-        public static float value { get { return (float)rng.NextDouble(); } }
+        // Both ends included, as in Unity.
+        static float Unit() { return rng.Next(0, 16777217) / 16777216f; }
+        public static float Range(float min, float max) { return min + Unit() * (max - min); }
+        public static float value { get { return Unit(); } }
         public static Quaternion rotation
         {
             get

@@ -322,7 +322,7 @@ public static class Scenes
                 items.Add((typeof(CreateBombs), "Bomb", "Item", Falling));
                 items.Add((typeof(CreateMarbles), "Marble", "Enemy", new[] { typeof(Marble), typeof(MoveMarble), typeof(DestroyMissedObject), typeof(PlayMarbleSoundEffects) }));
                 items.Add((typeof(CreateTops), "Top", "Enemy", With(typeof(MoveTop), typeof(PlayTopSoundEffects))));
-                items.Add((typeof(CreateCars), "Car", "Enemy", new[] { typeof(Car), typeof(MoveCar), typeof(DestroyMissedObject), typeof(PlayCarSoundEffects) }));
+                items.Add((typeof(CreateCars), "Car", "Enemy", With(typeof(Car), typeof(MoveCar), typeof(PlayCarSoundEffects))));
                 items.Add((typeof(CreateMediumEnemyTermites), "MediumEnemyTermite", "Enemy", Termite));
                 break;
             case 4:
@@ -332,13 +332,13 @@ public static class Scenes
                 items.Add((typeof(CreateGum), "Gum", "Enemy", Falling));
                 items.Add((typeof(CreateMice), "Mouse", "Enemy", new[] { typeof(Mouse), typeof(MoveMouse), typeof(DestroyMissedObject), typeof(PlayMouseSoundEffects) }));
                 items.Add((typeof(CreateDustBunnies), "DustBunny", "Enemy", With(typeof(MoveDustBunny), typeof(PlayDustBunnySoundEffects))));
-                items.Add((typeof(CreateSpiders), "Spider", "Enemy", new[] { typeof(MoveSpider), typeof(DestroyMissedObject), typeof(PlaySpiderSoundEffects) }));
+                items.Add((typeof(CreateSpiders), "Spider", "Enemy", With(typeof(MoveSpider), typeof(PlaySpiderSoundEffects))));
                 items.Add((typeof(CreateHardEnemyTermites), "HardEnemyTermite", "Enemy", Termite));
                 break;
             case 5:
                 items.Add((typeof(CreateEnergys), "EnergyDrink", "Item", Falling));
                 items.Add((typeof(CreateStaples), "Staple", "Enemy", new[] { typeof(MoveStaple), typeof(DestroyMissedObject) }));
-                items.Add((typeof(CreateSpiders), "Spider", "Enemy", new[] { typeof(MoveSpider), typeof(DestroyMissedObject), typeof(PlaySpiderSoundEffects) }));
+                items.Add((typeof(CreateSpiders), "Spider", "Enemy", With(typeof(MoveSpider), typeof(PlaySpiderSoundEffects))));
                 items.Add((typeof(CreateKnots), "Knot", "Enemy", Falling));
                 items.Add((typeof(CreateHardEnemyTermites), "HardEnemyTermite", "Enemy", Termite));
                 break;

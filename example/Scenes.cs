@@ -500,10 +500,16 @@ public static class Scenes
         var achievements = Obj("AchievementController");
         var manager = Achievements(achievements).GetComponent<AchievementManager>();
         var menu = Add<DisplayMainMenu>(achievements, m => m.enabled = false);
+        NavigationButtons(manager, canvas);
+        Button("Achievements Button", "Achievements", canvas, menu.ShowAchievements);
+    }
+
+    /// <summary>The buttons AchievementManager handles on the game-over and achievements screens.</summary>
+    static void NavigationButtons(AchievementManager manager, GameObject canvas)
+    {
         Button("Restart Button", "Restart", canvas, manager.RestartLevel);
         Button("Select Level Button", "Select level", canvas, manager.ShowLevelSelection);
         Button("Main Menu Button", "Main menu", canvas, manager.MainMenu);
-        Button("Achievements Button", "Achievements", canvas, menu.ShowAchievements);
     }
 
     static void AchievementsScene()
@@ -519,12 +525,10 @@ public static class Scenes
             p.background = Add<Image>(panel); p.achievementName = Label("Name", "", panel); p.description = Label("Description", "", panel);
             p.progress = Label("Progress", "", panel); p.image = Add<Image>(Obj("Image", panel));
             p.unlockedColor = new Color(0.6f, 1, 0.6f); p.lockedColor = new Color(0.6f, 0.6f, 0.6f); });
-        var controller = Add<AchievementController>(go, c => { c.AchievementList = list; c.AchievementPanel = Engine.Prefab(panel); });
+        Add<AchievementController>(go, c => { c.AchievementList = list; c.AchievementPanel = Engine.Prefab(panel); });
         var manager = Achievements(go).GetComponent<AchievementManager>();
         Button("Back Button", "Back", canvas, manager.ShowGameOverScreen);
-        Button("Select Level Button", "Select level", canvas, manager.ShowLevelSelection);
-        Button("Restart Button", "Restart", canvas, manager.RestartLevel);
-        Button("Main Menu Button", "Main menu", canvas, manager.MainMenu);
+        NavigationButtons(manager, canvas);
     }
 
     static void Credits()

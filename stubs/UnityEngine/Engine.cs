@@ -36,6 +36,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        static readonly List<MonoBehaviour> unstarted = new List<MonoBehaviour>();
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<Type, Dictionary<string, MethodInfo>> methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
         static FrameContext context = new FrameContext();
@@ -104,7 +105,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var go in objects.ToList()) Kill(go, false);
-            objects.Clear(); invokes.Clear(); coroutines.Clear(); destroyQueue.Clear(); overlaps.Clear();
+            objects.Clear(); invokes.Clear(); coroutines.Clear(); unstarted.Clear(); destroyQueue.Clear(); overlaps.Clear();
             report.Clear(); pressedKeys.Clear(); guiDrawn.Clear(); guiDrawing.Clear(); guiClick = null;
             Input.axes.Clear(); Input.keysDown.Clear(); Input.keysUp.Clear(); Input.touches = new Touch[0];
             Input._acceleration = Vector3.zero;
@@ -197,14 +198,24 @@ namespace UnityEngine
 
         // ---- engine side ----
 
+        /// <summary>Calls Start on the awoken behaviours that are enabled and active and not started yet.</summary>
         static void StartPending()
         {
-            foreach (var mb in Live())
-                if (mb.awoken && !mb.started && mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed)
-                {
-                    mb.started = true;
-                    Call(mb, "Start");
-                }
+            foreach (var mb in unstarted.ToList())
+            {
+                if (mb.destroyed) { unstarted.Remove(mb); continue; }
+                if (!mb.enabled || !mb.gameObject.activeInHierarchy) continue;
+                unstarted.Remove(mb);
+                mb.started = true;
+                Call(mb, "Start");
+            }
+        }
+
+        static void Wake(MonoBehaviour mb)
+        {
+            mb.awoken = true;
+            unstarted.Add(mb);
+            Call(mb, "Awake");
         }
 
         internal static void Register(GameObject go) { objects.Add(go); }
@@ -254,11 +265,7 @@ namespace UnityEngine
 
         internal static void ComponentAdded(Component c)
         {
-            if (building == 0 && c is MonoBehaviour mb && !c.gameObject.isPrefab && c.gameObject.activeInHierarchy)
-            {
-                mb.awoken = true;
-                Call(mb, "Awake");
-            }
+            if (building == 0 && c is MonoBehaviour mb && !c.gameObject.isPrefab && c.gameObject.activeInHierarchy) Wake(mb);
         }
 
         static void Awaken(GameObject go)
@@ -267,9 +274,7 @@ namespace UnityEngine
             go.awoken = true;
             foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
             {
-                if (mb.awoken || mb.destroyed) continue;
-                mb.awoken = true;
-                Call(mb, "Awake");
+                if (!mb.awoken && !mb.destroyed) Wake(mb);
             }
             foreach (var child in go.transform.children.ToList()) Awaken(child.gameObject);
         }

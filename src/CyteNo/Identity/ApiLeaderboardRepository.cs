@@ -22,9 +22,7 @@ namespace CyteNo.Identity
                         DateTime.Parse(score["created"].Value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind)));
                 }
                 callback(answer["nextPage"].AsInt, scores);
-            }, delegate (string error) {
-                errorCallback(error);
-            });
+            }, errorCallback.Invoke);
         }
     }
 }

@@ -44,12 +44,7 @@ namespace CyteNo.Identity
         {
             var body = new JSONClass();
             body["displayName"] = new JSONData(displayName);
-            bool saved = false;
-            HttpClient.Send(Routes.SavePlayerDisplayName, body, delegate (JSONNode answer) {
-                Current = ReadPlayer(answer);
-                saved = true;
-            }, delegate { });
-            return saved;
+            return ReceivePlayer(Routes.SavePlayerDisplayName, body);
         }
 
         internal static Player ReadPlayer(JSONNode node)
@@ -59,12 +54,21 @@ namespace CyteNo.Identity
 
         private bool LoginDevice()
         {
-            bool found = false;
-            HttpClient.Send(Routes.Login, null, delegate (JSONNode answer) {
+            return ReceivePlayer(Routes.Login, null);
+        }
+
+        /// <summary>
+        /// Sends a route that answers with the player and makes that player the current one;
+        /// false when the server refused or could not be reached.
+        /// </summary>
+        private static bool ReceivePlayer(Route route, JSONNode body)
+        {
+            bool received = false;
+            HttpClient.Send(route, body, delegate (JSONNode answer) {
                 Current = ReadPlayer(answer);
-                found = true;
+                received = true;
             }, delegate { });
-            return found;
+            return received;
         }
 
         // The same id Routes.Login and Routes.SavePlayerDisplayName use.

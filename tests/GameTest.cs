@@ -112,6 +112,14 @@ public abstract class GameTest : IDisposable
         Assert.True(done());
     }
 
+    /// <summary>Drops a copy of a spawner's prefab onto the termite, lets it eat, and gives the score.</summary>
+    protected static int Eat(GameObject prefab)
+    {
+        DropOnTermite(prefab);
+        Run(0.04f);
+        return GameObject.Find("Termite1").GetComponent<Termite>().TotalPoints;
+    }
+
     /// <summary>Drops a copy of a spawner's prefab onto the termite.</summary>
     protected static GameObject DropOnTermite(GameObject prefab)
     {

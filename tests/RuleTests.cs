@@ -93,43 +93,26 @@ public class RuleTests : GameTest
         var game = Play("level2");
         var termite = GameObject.Find("Termite1").GetComponent<Termite>();
         var enemy = UnityEngine.Object.Instantiate(game.GetComponent<CreatePens>().penPrefab, new Vector3(3, 6, 0), Quaternion.identity);
-        DropOnTermite(game.GetComponent<CreateCoins>().coinPrefab);
-        Run(0.04f);
-        Assert.Equal(2000, termite.TotalPoints);
-        DropOnTermite(game.GetComponent<CreateBombs>().bombPrefab);
-        Run(0.04f);
-        Assert.Equal(2500, termite.TotalPoints);
+        Assert.Equal(2000, Eat(game.GetComponent<CreateCoins>().coinPrefab));
+        Assert.Equal(2500, Eat(game.GetComponent<CreateBombs>().bombPrefab));
         Assert.True(enemy == null);
         Assert.True(game.EnemiesBeingBlownUp);
         var camera = GameObject.Find("Camera").transform;
         Assert.Contains(Enumerable.Range(0, 3).Select(i => { Engine.Frame(); return camera.position.x; }), x => x != 0);
-        DropOnTermite(game.GetComponent<CreatePoison>().poisonPrefab);
-        Run(0.04f);
-        Assert.Equal(2000, termite.TotalPoints);
+        Assert.Equal(2000, Eat(game.GetComponent<CreatePoison>().poisonPrefab));
         Assert.True(game.Poisoned);
-        DropOnTermite(game.GetComponent<CreateWoodBlocks>().woodBlockPrefab);
-        Run(0.04f);
-        Assert.Equal(1900, termite.TotalPoints);
+        Assert.Equal(1900, Eat(game.GetComponent<CreateWoodBlocks>().woodBlockPrefab));
         Run(5);
         termite.TotalPoints = 9950;
-        DropOnTermite(game.GetComponent<CreateSawDust>().sawDustPrefab);
-        Run(0.04f);
-        Assert.Equal(10000, termite.TotalPoints);
+        Assert.Equal(10000, Eat(game.GetComponent<CreateSawDust>().sawDustPrefab));
         Assert.Equal(new Color(182f / 255, 182f / 255, 182f / 255).ToString(), GameObject.Find("White Cape").GetComponent<SpriteRenderer>().color.ToString());
         Assert.Equal(0f, GameObject.Find("Cape Progress Bar").GetComponent<Slider>().value);
 
         game = Play("level1");
-        termite = GameObject.Find("Termite1").GetComponent<Termite>();
-        DropOnTermite(game.GetComponent<CreateEnergys>().energyPrefab);
-        Run(0.04f);
-        Assert.Equal(500, termite.TotalPoints);
+        Assert.Equal(500, Eat(game.GetComponent<CreateEnergys>().energyPrefab));
         Assert.True(game.EnergyBoost);
-        DropOnTermite(game.GetComponent<CreateSawDust>().sawDustPrefab);
-        Run(0.04f);
-        Assert.Equal(750, termite.TotalPoints);
-        DropOnTermite(game.GetComponent<CreateEnergys>().energyPrefab);
-        Run(0.04f);
-        Assert.Equal(3250, termite.TotalPoints);
+        Assert.Equal(750, Eat(game.GetComponent<CreateSawDust>().sawDustPrefab));
+        Assert.Equal(3250, Eat(game.GetComponent<CreateEnergys>().energyPrefab));
     }
 
     [Fact]
@@ -138,8 +121,7 @@ public class RuleTests : GameTest
         var game = Play("level1");
         game.GetComponent<IncreaseDifficulty>().enabled = false;
         var wood = game.GetComponent<CreateWoodBlocks>();
-        DropOnTermite(game.GetComponent<CreateEnergys>().energyPrefab);
-        Run(0.04f);
+        Eat(game.GetComponent<CreateEnergys>().energyPrefab);
         Assert.True(game.EnergyBoost);
         wood.objectNoSpawningTimer = 0;
         wood.objectGenerationOdds = 2;
@@ -154,8 +136,7 @@ public class RuleTests : GameTest
         Assert.Equal(wood.defaultObjectNoSpawningTimer, wood.objectNoSpawningTimer, 4);
 
         wood.SpawningEnabled = true;
-        DropOnTermite(game.GetComponent<CreatePoison>().poisonPrefab);
-        Run(0.04f);
+        Eat(game.GetComponent<CreatePoison>().poisonPrefab);
         Assert.True(game.Poisoned);
         wood.objectNoSpawningTimer = 0;
         wood.objectGenerationOdds = 2;

@@ -15,6 +15,9 @@ public static class Scenes
     // The development credentials the identity server stand-in is started with.
     public static string ApiKey = "dev-api-key", ApiSecret = "dev-api-secret", CryptoKey = "dev-crypto-key";
 
+    // The animation events the scenes' clips send: the lightning's flash calls the thunder.
+    public static readonly string[] AnimationEvents = { "playThunderSoundEffect" };
+
     public static readonly string[] Levels = { "level1", "level2", "level3", "level4", "level5" };
 
     static readonly string[] Sounds = { "chomp", "bad", "coin", "coins", "bomb", "confetti", "poison", "whoosh", "yay", "creak",
@@ -223,6 +226,7 @@ public static class Scenes
         var options = OptionsCanvasObject();
         manager.optionsCanvasObject = options.gameObject;
         options.restorePurchasesButton = Button("Restore Purchases Button", "Restore purchases", options.gameObject, store.RestorePurchases);
+        Button("Remove Ads Button", "Remove ads", options.gameObject, store.BuyRemoveAds);
         var form = Add<DisplayNameForm>(options.gameObject);
         form.displayNameInput = Add<InputField>(Obj("Display Name Input", options.gameObject));
         Button("Random Name Button", "Random", options.gameObject, form.RandomName);

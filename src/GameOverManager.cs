@@ -14,6 +14,7 @@ public class GameOverManager : MonoBehaviour
 
 	void Start ()
 	{
+		PlayerPrefs.SetString ("PreviousSceneName", Application.loadedLevelName);
 		LeaderboardController leaderboardController = GetComponent<LeaderboardController> ();
 		string leaderboardName = ScoreListPanel.GetLevelDisplayName (PlayerPrefs.GetString ("LevelName"));
 		bool playedRun = PlayerPrefs.GetString ("LevelSelectionType") == "game";

@@ -78,8 +78,11 @@ public class InteractiveTutorial : MonoBehaviour {
 
 
 	// Shows the tutorial that froze the game as a button; clicking it dismisses the tutorial and
-	// lets time speed back up, so the next tutorial can come.
+	// lets time speed back up, so the next tutorial can come. Hidden under the pause menu.
 	void OnGUI () {
+		if (_gameManager.IsPaused) {
+			return;
+		}
 		foreach (Tutorial tut in tutorials) {
 			if (tut.Showing && GUI.Button (new Rect (Screen.width * 0.25f, Screen.height * 0.35f, Screen.width * 0.5f, Screen.height * 0.3f), tut.Description, style)) {
 				tut.Showing = false;

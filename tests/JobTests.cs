@@ -196,6 +196,10 @@ public class JobTests : GameTest
         Assert.True(GameObject.FindGameObjectsWithTag("Item").Length > 0);
         Assert.Equal(0.02f / 0.98f, game.ObjectSpeed, 4);
         Assert.StartsWith("Time: 5.", TextOf("Time Text"));
+        Engine.SetAxis("Mouse X", 10);
+        Run(2);
+        Engine.SetAxis("Mouse X", 0);
+        Assert.Equal(5 * 0.5625f - 0.3f, termite.transform.position.x, 3);
 
         DropOnTermite(game.GetComponent<CreateKnots>().knotPrefab);
         Run(0.1f);
@@ -215,6 +219,12 @@ public class JobTests : GameTest
         Assert.Equal(0f, Time.timeScale);
         Run(1);
         Assert.Equal(0f, Time.timeScale);
+        Engine.PressKey("p");
+        Engine.Frame();
+        Assert.False(Engine.ClickGui("Eat the wood blocks for points!"));
+        Run(2);
+        Assert.Equal(0f, Time.timeScale);
+        Click("Resume Button");
         Click("Eat the wood blocks for points!");
         Run(2.5f);
         Assert.Equal(1f, Time.timeScale);
@@ -297,6 +307,8 @@ public class JobTests : GameTest
         Assert.Equal("", TextOf("Score Text"));
         Assert.False(Active("Previous Page Button"));
         Assert.False(Active("Next Page Button"));
+        Click("Select Level Button");
+        Assert.True(Active("Level Canvas"));
     }
 
     [Fact]
@@ -336,8 +348,7 @@ public class JobTests : GameTest
         Assert.Contains("Music", texts);
         Assert.Contains("SoundEffects", texts);
         Assert.Contains("Game design and code", texts);
-        var music = Engine.Objects.Single(o => o.name == "Credit Panel(Clone)" && o.transform.Find("Name").GetComponent<Text>().text == "Music");
-        music.transform.Find("Button").GetComponent<Button>().onClick.Invoke();
+        Click("music");
         Assert.Contains("opened https://example.com/music", Engine.TakeReport());
         var content = GameObject.Find("Scroll Content").transform;
         Run(1);
@@ -373,5 +384,9 @@ public class JobTests : GameTest
         Play("level2", "Hard");
         Assert.Contains("music level2-Hard at volume 0.4", Engine.TakeReport());
         Assert.Same(music, GameObject.Find("MusicManager").GetComponent<AudioSource>());
+        Engine.PressKey("p");
+        Engine.Frame();
+        Click("Main Menu Button");
+        Assert.Contains("music mainMenu at volume 0.4", Engine.TakeReport());
     }
 }

@@ -13,7 +13,6 @@ namespace SimpleJSON
 		public override JSONNode this[int aIndex]
 		{
 			get { return aIndex >= 0 && aIndex < m_List.Count ? m_List[aIndex] : null; }
-			set { m_List[aIndex] = value; }
 		}
 
 		public override int Count
@@ -21,7 +20,7 @@ namespace SimpleJSON
 			get { return m_List.Count; }
 		}
 
-		public override void Add(JSONNode aItem)
+		public void Add(JSONNode aItem)
 		{
 			m_List.Add(aItem);
 		}

@@ -27,11 +27,6 @@ namespace SimpleJSON
 			}
 		}
 
-		public override int Count
-		{
-			get { return m_Dict.Count; }
-		}
-
 		public override string ToString()
 		{
 			var result = new StringBuilder("{");

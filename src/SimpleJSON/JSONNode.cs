@@ -29,11 +29,6 @@ namespace SimpleJSON
 		public virtual JSONNode this[int aIndex]
 		{
 			get { return null; }
-			set { }
-		}
-
-		public virtual void Add(JSONNode aItem)
-		{
 		}
 
 		public virtual int AsInt

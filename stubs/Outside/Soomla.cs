@@ -19,22 +19,19 @@ namespace Soomla.Store
 
     public class PurchaseWithMarket : PurchaseType
     {
-        public string ProductId;
-        public double Price;
-        public PurchaseWithMarket(string productId, double price) { ProductId = productId; Price = price; }
+        public PurchaseWithMarket(string productId, double price) { }
     }
 
     public class VirtualItem
     {
-        public string Name, Description, ItemId;
-        protected VirtualItem(string name, string description, string itemId) { Name = name; Description = description; ItemId = itemId; }
+        public string ItemId;
+        protected VirtualItem(string name, string description, string itemId) { ItemId = itemId; }
     }
 
     public class PurchasableVirtualItem : VirtualItem
     {
-        public PurchaseType PurchaseType;
         protected PurchasableVirtualItem(string name, string description, string itemId, PurchaseType purchaseType)
-            : base(name, description, itemId) { PurchaseType = purchaseType; }
+            : base(name, description, itemId) { }
     }
 
     public class VirtualGood : PurchasableVirtualItem

@@ -9,7 +9,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
         public float nearClipPlane = 0.3f;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
@@ -65,10 +64,17 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
+        [SerializeField] AudioClip m_Clip;
         public float volume = 1f;
         [NonSerialized] bool playing;
         public bool isPlaying { get { return playing; } }
+
+        /// <summary>As in Unity, a different clip stops the source; the clip it already has changes nothing.</summary>
+        public AudioClip clip
+        {
+            get { return m_Clip; }
+            set { if (value != m_Clip) playing = false; m_Clip = value; }
+        }
 
         public void Play()
         {

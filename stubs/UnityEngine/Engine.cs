@@ -138,14 +138,15 @@ namespace UnityEngine
 
             if (pendingScene != null) LoadPending();
             StartPending();
-            input?.Invoke();
+            try { input?.Invoke(); }
+            catch (Exception e) { LogException(e); }
 
             float scaled = dt * Time.timeScale;
             Time._time += scaled;
             fixedTime += scaled;
-            while (fixedTime >= 0.02 - 1e-6)
+            while (fixedTime >= dt - 1e-6)
             {
-                fixedTime -= 0.02;
+                fixedTime -= dt;
                 Time._deltaTime = 0.02f;
                 StartPending();
                 foreach (var mb in Live()) if (Running(mb)) Call(mb, "FixedUpdate");
@@ -171,10 +172,15 @@ namespace UnityEngine
                 Advance(co);
             }
 
-            guiDrawing = new List<string>();
-            foreach (var mb in Live()) if (Running(mb)) Call(mb, "OnGUI");
+            // As in Unity, a click's event pass is followed by a repaint pass: the host sees what the last one drew.
+            bool clicked = guiClick != null;
+            for (int pass = clicked ? 0 : 1; pass < 2; pass++)
+            {
+                guiDrawing = new List<string>();
+                foreach (var mb in Live()) if (Running(mb)) Call(mb, "OnGUI");
+                guiClick = null;
+            }
             guiDrawn = guiDrawing;
-            guiClick = null;
 
             var due = destroyQueue.Where(d => d.Value <= Time.time + 1e-5f).ToList();
             foreach (var d in due)
@@ -325,14 +331,13 @@ namespace UnityEngine
             overlaps.Clear();
             var kept = objects.Where(o => !o.destroyed).ToList();
             Application._loadedLevelName = name;
-            Application._loadedLevel = sceneNames.IndexOf(name);
             building++;
             try { builders[name](); }
             finally { building--; }
             foreach (var go in objects.Where(o => o.transform.parent == null && !kept.Contains(o)).ToList()) Awaken(go);
             foreach (var go in kept)
                 foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
-                    Call(mb, "OnLevelWasLoaded", Application._loadedLevel);
+                    Call(mb, "OnLevelWasLoaded", sceneNames.IndexOf(name));
             operation.done = true;
         }
 
@@ -471,7 +476,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Dictionary<Object, Object> map)
         {
-            var dst = new GameObject(src.name) { tag = src.tag, layer = src.layer };
+            var dst = new GameObject(src.name) { tag = src.tag };
             dst.activeSelfFlag = src.activeSelfFlag;
             map[src] = dst;
             map[src.transform] = dst.transform;

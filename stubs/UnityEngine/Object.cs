@@ -54,7 +54,6 @@ namespace UnityEngine
         [NonSerialized] internal bool isPrefab;
         [NonSerialized] internal bool awoken;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)

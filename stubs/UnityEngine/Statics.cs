@@ -54,8 +54,9 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width = 1458;
-        public static int height = 820;
+        // Portrait, as the level scenes' vertical orientation expects (aspect 0.5625).
+        public static int width = 720;
+        public static int height = 1280;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
     }
 
@@ -88,10 +89,8 @@ namespace UnityEngine
     {
         internal static RuntimePlatform _platform = RuntimePlatform.LinuxPlayer;
         internal static string _loadedLevelName = "";
-        internal static int _loadedLevel;
         public static RuntimePlatform platform { get { return _platform; } }
         public static string loadedLevelName { get { return _loadedLevelName; } }
-        public static int loadedLevel { get { return _loadedLevel; } }
         public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
 
         public static void LoadLevel(string name) { Engine.RequestScene(name); }

@@ -34,7 +34,7 @@ namespace CyteNo.Identity
             }
         }
 
-        public static string Sign(string secret, string method, string path, string body)
+        private static string Sign(string secret, string method, string path, string body)
         {
             using (var hmac = new HMACSHA256(Encoding.UTF8.GetBytes(secret)))
             {

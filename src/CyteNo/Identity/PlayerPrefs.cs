@@ -7,7 +7,8 @@ namespace CyteNo.Identity
     /// <summary>
     /// Purchase and unlock records, kept in UnityEngine.PlayerPrefs with an HMAC-SHA256 seal made
     /// with the crypto key that PlayerService.SetupCheatDetection gives it. A value whose seal does
-    /// not match, because it was changed outside the game, counts as absent.
+    /// not match, because it was changed outside the game, counts as absent; so does every value
+    /// while no crypto key is set.
     /// </summary>
     public static class PlayerPrefs
     {
@@ -36,7 +37,7 @@ namespace CyteNo.Identity
         private static string Read(string key)
         {
             string stored = UnityEngine.PlayerPrefs.GetString(key, null);
-            int split = stored == null ? -1 : stored.LastIndexOf('|');
+            int split = stored == null || CryptoKey.Length == 0 ? -1 : stored.LastIndexOf('|');
             if (split < 0)
             {
                 return null;

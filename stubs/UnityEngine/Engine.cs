@@ -147,7 +147,7 @@ namespace UnityEngine
             while (fixedTime >= dt - 1e-6)
             {
                 fixedTime -= dt;
-                Time._deltaTime = 0.02f;
+                Time._deltaTime = dt;
                 StartPending();
                 foreach (var mb in Live()) if (Running(mb)) Call(mb, "FixedUpdate");
                 // Objects made during the step are started before they get trigger messages.
@@ -173,8 +173,7 @@ namespace UnityEngine
             }
 
             // As in Unity, a click's event pass is followed by a repaint pass: the host sees what the last one drew.
-            bool clicked = guiClick != null;
-            for (int pass = clicked ? 0 : 1; pass < 2; pass++)
+            for (int pass = guiClick != null ? 0 : 1; pass < 2; pass++)
             {
                 guiDrawing = new List<string>();
                 foreach (var mb in Live()) if (Running(mb)) Call(mb, "OnGUI");

@@ -113,7 +113,7 @@ public class InteractiveTutorial : MonoBehaviour {
 	void Update () {
 
 		if (!_done) {
-			if (Time.timeScale == 1f) {		
+			if (Time.timeScale == 1f && !_gameManager.IsPaused) {		
 				int tutScore = 0;
 				foreach (Tutorial tut in tutorials) {
 

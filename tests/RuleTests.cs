@@ -196,6 +196,20 @@ public class RuleTests : GameTest
     }
 
     [Fact]
+    public void A_run_ending_while_a_tutorial_object_falls_still_reaches_the_game_over()
+    {
+        PlayerPrefs.SetString("Difficulty", "Normal");
+        Load("level1");
+        var game = GameObject.Find("GameManager").GetComponent<GameManager>();
+        DropOnTermite(game.GetComponent<CreateEasyEnemyTermites>().easyEnemyTermitePrefab);
+        Run(0.1f);
+        Assert.True(game.IsPaused);
+        UnityEngine.Object.Instantiate(game.GetComponent<CreateWoodBlocks>().woodBlockPrefab, new Vector3(-2, 0.2f, 0), Quaternion.identity);
+        Run(3);
+        Assert.Equal("gameOver", Engine.Scene);
+    }
+
+    [Fact]
     public void An_ad_comes_every_fifth_game_over_when_connected_and_not_removed()
     {
         Identity.Connected = true;

@@ -84,16 +84,17 @@ public class AchievementController : MonoBehaviour
     }
 
     /// <summary>
-    /// The sound and banner are only shown when the flash panel manager was found. Progress is
-    /// committed either way.
+    /// The sound and banner are only shown when the flash panel manager was found, the sound also
+    /// needs the audio source. Progress is committed either way.
     /// </summary>
     private void AchievementEarned(string name)
     {
         if (flashPanelController != null)
         {
-            // Only the flash panel controller is checked here, so this also needs the "Sound
-            // Effects Audio Source" object to exist.
-            soundEffectsAudioSource.PlayOneShot(earnedSound);
+            if (soundEffectsAudioSource != null)
+            {
+                soundEffectsAudioSource.PlayOneShot(earnedSound);
+            }
             flashPanelController.ShowMessage("Completed \"" + name + "\"!", FlashPanel.MessageType.Success, 5f);
         }
 

@@ -25,7 +25,7 @@ public class CreateRocket : CreateTreeBackgroundObjects {
         xLeftStartingPosition = cameraObject.transform.position.x - screenWidth - sprite.bounds.size.x * 0.5f * objectPrefab.transform.localScale.x;
         xRightStartingPosition = cameraObject.transform.position.x + screenWidth + sprite.bounds.size.x * 0.5f * objectPrefab.transform.localScale.x;
 		yMinStartingPosition = cameraObject.transform.position.y - screenHeight + sprite.bounds.size.y * 0.5f * objectPrefab.transform.localScale.y;
-		yMaxStartingPosition = cameraObject.transform.position.y + sprite.bounds.size.y * 0.5f * objectPrefab.transform.localScale.y;
+		yMaxStartingPosition = cameraObject.transform.position.y - sprite.bounds.size.y * 0.5f * objectPrefab.transform.localScale.y;
 
         // Start is not chained to the base, so Reset must be called here to pick the creation
         // time.

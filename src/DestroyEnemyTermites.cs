@@ -34,8 +34,10 @@ public class DestroyEnemyTermites : MonoBehaviour {
     {
         if (transform.position.y <= _yLowDestroyPosition || transform.position.y >= _yHighDestroyPosition)
         {
-            // Destroy takes effect after this update, so the count is still decremented.
+            // Destroy takes effect after the frame, so the count is still decremented, and this
+            // script is disabled so a later fixed step of the same frame does not count it again.
             Destroy(gameObject);
+            enabled = false;
             _gameManager.EnemyTermiteAmount--;
         }
 	}

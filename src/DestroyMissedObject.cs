@@ -50,6 +50,8 @@ public class DestroyMissedObject : MonoBehaviour
 				_gameManager.TotalStaples += 1;
 			}
 			Destroy(gameObject);
+			// Destroy takes effect after the frame; a later fixed step must not count it again.
+			enabled = false;
 		}
 	}
 }

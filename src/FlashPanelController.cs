@@ -81,15 +81,17 @@ public class FlashPanelController : MonoBehaviour
     }
 
     /// <summary>
-    /// Frees the slot and destroys the banner after duration seconds. This matches FlashPanel's own
-    /// hide timer only to within frame timing.
+    /// Frees the slot it owns and destroys the banner after duration seconds. This matches
+    /// FlashPanel's own hide timer only to within frame timing.
     /// </summary>
     IEnumerator RemovePanel(GameObject instance, float y, float duration)
     {
         yield return new WaitForSeconds(duration);
-        // Clears the slot even when the slot now belongs to a different panel, which can happen
-        // after an overflow placed a second panel at 0.
-        positions[y] = null;
+        // An overflow panel placed at 0 does not own that slot, so only the owner frees it.
+        if (positions[y] == instance)
+        {
+            positions[y] = null;
+        }
         Destroy(instance);
     }
 }

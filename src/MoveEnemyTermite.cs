@@ -53,12 +53,13 @@ public class MoveEnemyTermite : MoveObject {
                     if (lockedOnItem == null || lockedOnItem.transform.position.y < _yMin)
                     {
                         // The step that picks a target does not move the termite. With no items
-                        // the target stays null and the termite waits.
+                        // above the band's bottom the target stays null and the termite waits.
+                        lockedOnItem = null;
                         foreach (GameObject item in GameObject.FindGameObjectsWithTag("Item"))
                         {
-                            // Chose an initial item for the first loop
+                            // Chose an initial item above the bottom for the first loop
                             // or set a new item that is within the parameters of Height and is closer to this termite.
-                            if (lockedOnItem == null || (item.transform.position.y > _yMin && item.transform.position.y < _yMax && Vector3.Distance(transform.position, item.transform.position) < Vector3.Distance(transform.position, lockedOnItem.transform.position)))
+                            if (item.transform.position.y > _yMin && (lockedOnItem == null || (item.transform.position.y < _yMax && Vector3.Distance(transform.position, item.transform.position) < Vector3.Distance(transform.position, lockedOnItem.transform.position))))
                             {
                                 lockedOnItem = item;
                             }

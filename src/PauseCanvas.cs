@@ -29,6 +29,8 @@ public class PauseCanvas : MonoBehaviour {
 
 	public void GoToMainMenu() {
 		achievementController.CommitAchievementProgress();
+		Time.timeScale = 1.0f;
+		AudioListener.pause = false;
 		Application.LoadLevel("mainMenu");
 	}
 

@@ -20,6 +20,7 @@ public class SplashManager : MonoBehaviour {
 		AsyncOperation async = Application.LoadLevelAsync ("mainMenu");
 		
 		while (!async.isDone || _timer > 0) {
+			_timer -= Time.deltaTime;
 			yield return null;
 		}
 

@@ -201,6 +201,17 @@ public class JobTests : GameTest
         Engine.SetAxis("Mouse X", 0);
         Assert.Equal(5 * 0.5625f - 0.3f, termite.transform.position.x, 3);
 
+        // An enemy termite leaves a nearer item sunk below its band for one still above it.
+        foreach (var spawner in game.GetComponentsInChildren<CreateObjects>()) spawner.SpawningEnabled = false;
+        foreach (var item in GameObject.FindGameObjectsWithTag("Item")) UnityEngine.Object.Destroy(item);
+        var woodBlock = game.GetComponent<CreateWoodBlocks>().woodBlockPrefab;
+        var enemy = UnityEngine.Object.Instantiate(game.GetComponent<CreateEasyEnemyTermites>().easyEnemyTermitePrefab, new Vector3(-2, 0, 0), Quaternion.identity);
+        Run(0.1f);
+        UnityEngine.Object.Instantiate(woodBlock, new Vector3(-2, -2.9f, 0), Quaternion.identity);
+        UnityEngine.Object.Instantiate(woodBlock, new Vector3(2, 6, 0), Quaternion.identity);
+        Run(1);
+        Assert.True(enemy.transform.position.x > -1.9f);
+
         DropOnTermite(game.GetComponent<CreateKnots>().knotPrefab);
         Run(0.1f);
         Assert.True(game.IsPaused);
@@ -265,6 +276,8 @@ public class JobTests : GameTest
         Click("Main Menu Button");
         Assert.Equal("mainMenu", Engine.Scene);
         Assert.True(CyteNo.Identity.PlayerPrefs.HasKey("achievement_Everyone gets a ribbon"));
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(AudioListener.pause);
     }
 
     [Fact]

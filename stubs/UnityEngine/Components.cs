@@ -79,13 +79,15 @@ namespace UnityEngine
         public void Play()
         {
             playing = clip != null;
-            Engine.Report("music " + (clip == null ? "(none)" : clip.name) + " at volume " + volume.ToString("0.##"));
+            Engine.Report("music " + (clip == null ? "(none)" : clip.name) + " at volume " + volume.ToString("0.##") + Paused);
         }
         public void Stop() { playing = false; }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
         {
-            Engine.Report("sound " + (clip == null ? "(none)" : clip.name) + " at volume " + (volume * volumeScale).ToString("0.##"));
+            Engine.Report("sound " + (clip == null ? "(none)" : clip.name) + " at volume " + (volume * volumeScale).ToString("0.##") + Paused);
         }
+        /// <summary>As in Unity, nothing is heard while AudioListener.pause is set.</summary>
+        static string Paused { get { return AudioListener.pause ? " (listener paused)" : ""; } }
     }
 
     /// <summary>A trigger box: size in local units, scaled by the object's |localScale|.</summary>

@@ -35,11 +35,11 @@ public class CreateWoodPeckers : CreateObjects
         GameObject background = GameObject.Find("Background2");
         // Uses the first SpriteRenderer found under the background for its width.
         Sprite backgroundSprite = background.GetComponentInChildren<SpriteRenderer>().sprite;
-        Sprite wordPeckerSprite = woodPeckerSpritePrefab.GetComponent<SpriteRenderer>().sprite;
+        Sprite woodPeckerSprite = woodPeckerSpritePrefab.GetComponent<SpriteRenderer>().sprite;
 
         // Half the background width plus 22% of the bird width, so birds start just outside the
         // background's sides.
-        float xMarginLevelSpawn = (backgroundSprite.bounds.size.x / 2f) + (wordPeckerSprite.bounds.size.x * 0.22F);
+        float xMarginLevelSpawn = (backgroundSprite.bounds.size.x / 2f) + (woodPeckerSprite.bounds.size.x * 0.22F);
         _xLeft = background.transform.position.x - xMarginLevelSpawn;
         _xRight = background.transform.position.x + xMarginLevelSpawn;
 

@@ -42,7 +42,7 @@ public class ItemAchievements : MonoBehaviour {
 		if (_gameManager.TotalStaples >= 10 && !elapsedStaples10) {
 			elapsedStaples10 = true;
 			// Uses the literal title, so it must match elapsedStaples10Title exactly.
-			achievementController.AddProgressToAchievement("I believe you have my stapler?", 1);
+			achievementController.AddProgressToAchievement(ItemAchievements.elapsedStaples10Title, 1);
 		}
 	}
 	

@@ -65,7 +65,7 @@ public class BlowUpEnemies : MonoBehaviour {
         disableEnemySpawning();
 
         foreach (GameObject currEnemyObject in GameObject.FindGameObjectsWithTag("Enemy")) {
-            GameObject currExplosionObject = (GameObject)Instantiate(explosionPrefab, new Vector3(currEnemyObject.transform.position.x, currEnemyObject.transform.position.y, currEnemyObject.transform.position.z), Quaternion.identity);
+            Instantiate(explosionPrefab, new Vector3(currEnemyObject.transform.position.x, currEnemyObject.transform.position.y, currEnemyObject.transform.position.z), Quaternion.identity);
             Destroy(currEnemyObject);
         }
         // If there was an enemy termite on the screen, reset the amount, so there can a new one spawn again

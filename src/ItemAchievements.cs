@@ -41,7 +41,6 @@ public class ItemAchievements : MonoBehaviour {
 	public void CheckAchievements () {
 		if (_gameManager.TotalStaples >= 10 && !elapsedStaples10) {
 			elapsedStaples10 = true;
-			// Uses the literal title, so it must match elapsedStaples10Title exactly.
 			achievementController.AddProgressToAchievement(ItemAchievements.elapsedStaples10Title, 1);
 		}
 	}
